@@ -36,7 +36,7 @@ namespace MY
             // the full paths set at the end of this method.
             cAppName = Assembly.GetExecutingAssembly()?.GetName()?.Name ?? cAppName;
             // inizializzazione campi costanti            
-            cDocAppPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), cAppName);
+            cDocAppPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.Create), cAppName);
             // Verifica l'esistenza della cartella prima di ogni operazione
             try
             {

@@ -25,7 +25,7 @@ namespace MY
         public static void InitLog()
         {
             String appname = System.Reflection.Assembly.GetExecutingAssembly()?.GetName()?.Name ?? MyInit.cAppName;
-            MyLog.theLogFileName = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), appname), appname + "_log.txt");
+            MyLog.theLogFileName = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.Create), appname), appname + "_log.txt");
             var config = new NLog.Config.LoggingConfiguration();
             // CreateDirs lets logging start before InitVars creates the app folder, which is why
             // Main can call InitLog first.

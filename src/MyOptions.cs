@@ -22,7 +22,7 @@ namespace MY
         public static void InitConfig()
         {   // Get config file setting from documents directory
             String appname = Assembly.GetExecutingAssembly()?.GetName()?.Name ?? MyInit.cAppName;
-            cDocAppPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), appname);
+            cDocAppPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.Create), appname);
             theConfigFileName = Path.Combine(cDocAppPath, appname + ".dll.config");
 
             // The defaults written here, CreateDir on and Silent off, match the field initialisers
