@@ -71,7 +71,7 @@ class Program
                 if (pdfx.IsConverted)
                 {
                     int count = pdfx.FileConverted.Count();
-                    MyConsole.WriteLine("       > " + STRINGS.MainConvertedIn + " " + count.ToString() + " files.");
+                    MyConsole.WriteLine("       > " + STRINGS.MainConvertedIn + count.ToString() + " files.");
                     nSucc++;
                 }
             }
