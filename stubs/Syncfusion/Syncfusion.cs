@@ -13,7 +13,7 @@ namespace Syncfusion.Licensing
         /// <summary>
         /// Keeps the key it is given; it neither checks nor makes one.
         /// </summary>
-        public static string LicenseKey { get; private set; }
+        private static string LicenseKey { get; set; }
 
         public static void RegisterLicense(string licenseKey)
         {
