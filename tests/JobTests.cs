@@ -1,7 +1,6 @@
 // One test a job of ../shared/JOBS.md, each running the built program, then the rules they rest on.
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using MY;

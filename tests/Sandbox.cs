@@ -26,8 +26,13 @@ public class Sandbox
     /// </summary>
     public string OpenedFile()
     {
-        for (int i = 0; i < 50 && !File.Exists(Opened); i++) System.Threading.Thread.Sleep(100);
-        return File.ReadAllText(Opened).Trim();
+        string opened = "";
+        for (int i = 0; i < 50 && opened == ""; i++)
+        {
+            System.Threading.Thread.Sleep(100);
+            if (File.Exists(Opened)) opened = File.ReadAllText(Opened).Trim();
+        }
+        return opened;
     }
 
     /// <summary>
