@@ -54,7 +54,8 @@ namespace MY
 
             // Every later DrawBar returns to this row, so anything printed on that row between
             // updates is overwritten by the bar.
-            _currentRow = Console.CursorTop;
+            // Silent runs draw nothing, and may have no console to read the row from.
+            if (!MyOptions.bSilent) _currentRow = Console.CursorTop;
             _totalProgress = 0;
             _singleProgress = 0;
             DrawBar();

@@ -48,8 +48,9 @@ namespace MY
             catch (Exception ex)
             {
                 MyConsole.WriteError(STRINGS.Main_BLOCKINGERRORCREATINGDIRECTORY + cDocAppPath + Environment.NewLine + ex.ToString());
-                // Waits for Enter so the message can be read, then continues with the same paths.
+                // Waits for Enter so the message can be read, then ends the run as the message says.
                 Console.ReadLine();
+                Environment.Exit(-1);
             }
 
             readmehtm_FILE = Path.Combine(cDocAppPath, "README.html");
@@ -82,7 +83,7 @@ namespace MY
                 try
                 {
                     var assembly = Assembly.GetExecutingAssembly();
-                    var resourceStream = assembly.GetManifestResourceStream(sResourceName);
+                    using var resourceStream = assembly.GetManifestResourceStream(sResourceName);
                     if (resourceStream != null)
                     {
                         using (var fileStream = File.Create(sDestFile))

@@ -42,9 +42,10 @@ namespace MY
             }
             // Set before the two AppSettings reads below so that they read from this file.
             AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", theConfigFileName);
-            // Any value other than "1", including a missing key, reads as false.
+            // Any value other than "1" reads as false; a missing CreateDir key reads as its default,
+            // true, as GetCreateDirState shows it.
             MyOptions.bSilent = System.Configuration.ConfigurationManager.AppSettings.Get("Silent") == "1";
-            MyOptions.bCreateDir = System.Configuration.ConfigurationManager.AppSettings.Get("CreateDir") == "1";
+            MyOptions.bCreateDir = (System.Configuration.ConfigurationManager.AppSettings.Get("CreateDir") ?? "1") == "1";
 
         }
 

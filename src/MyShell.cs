@@ -38,7 +38,7 @@ namespace MY
                 string filename = Path.GetFileName(expandedArg);
                 // Matches are appended per argument in order, so a file matched by two arguments
                 // appears twice.
-                string[] files = Directory.GetFiles(directory, filename);
+                string[] files = Directory.Exists(directory) ? Directory.GetFiles(directory, filename) : new string[] { };
                 foreach (string file in files)
                 {
                     if (File.Exists(file))
@@ -86,7 +86,7 @@ namespace MY
         public static void ShellOpen(string aFile)
         {
             String quotedFile = "\"" + aFile + "\"";
-            Process proc = new Process();
+            using Process proc = new Process();
             // On Linux and macOS the opener program is started directly with the path as a single
             // argument, so no quoting is needed. On Windows UseShellExecute is switched to true so
             // the file opens in its associated program.
@@ -105,7 +105,7 @@ namespace MY
             {
                 proc.StartInfo.UseShellExecute = true;
                 proc.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
-                proc.StartInfo.WorkingDirectory = Path.GetDirectoryName(quotedFile);
+                proc.StartInfo.WorkingDirectory = Path.GetDirectoryName(aFile);
                 proc.StartInfo.FileName = quotedFile;
                 proc.StartInfo.Verb = "OPEN";
             }

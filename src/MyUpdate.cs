@@ -1,8 +1,8 @@
 /*
  * Checks a web location for the latest published version and compares it with the running assembly
- * version. Main runs the check once at every start. Any error while fetching is reported and
- * mapped to 0.0.0, which ends the check. When a newer version exists a message is printed, and on
- * roughly one start in ten the product site is opened in the browser.
+ * version. Main runs the check once at every start. Any error while fetching, or a page that holds
+ * no version, is reported and mapped to 0.0.0, which ends the check. When a newer version exists a
+ * message is printed, and on roughly one start in ten the product site is opened in the browser.
  */
 using System;
 using System.IO;
@@ -78,6 +78,8 @@ namespace MY
                 using var streamReader = new StreamReader(httpResponse.GetResponseStream());
                 // The whole response body is used as the version string, with no trimming.
                 String Version = streamReader.ReadToEnd();
+                // A body that is no version throws here, so it is reported like any other error.
+                System.Version.Parse(Version);
                 return Version;
             }
             catch (Exception ex)

@@ -46,7 +46,7 @@ namespace MY
                 theInfoBar.UpdateFirstField(STRINGS.Loading);
                 theInfoBar.UpdateTotalProgress(5);
                 // Carica il PDF in input
-                FileStream inputStream = new FileStream(aFile, FileMode.Open, FileAccess.Read, FileShare.Read);
+                using FileStream inputStream = new FileStream(aFile, FileMode.Open, FileAccess.Read, FileShare.Read);
                 PdfLoadedDocument pdfDocument = new PdfLoadedDocument(inputStream);
 
                 // The documents app folder is used only when the path has no directory part.
@@ -92,7 +92,7 @@ namespace MY
 
                     FileConverted = FileConverted.Append(attach.FileName).ToArray();
 
-                    FileStream fileStream = new FileStream(outputFilePath, FileMode.Create);
+                    using FileStream fileStream = new FileStream(outputFilePath, FileMode.Create);
                     fileStream.Write(attach.Data, 0, attach.Data.Length);
                     fileStream.Dispose();
 

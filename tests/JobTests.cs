@@ -16,7 +16,7 @@ public class JobTests
         box.MakePdf("in/plain.pdf");
         File.WriteAllText(Path.Combine(box.Work, "in", "bad.pdf"), "not a pdf");
 
-        var (code, output, error) = box.Run("in/*.pdf");
+        var (code, output, error) = box.Run("en_US.UTF-8", null, "in/*.pdf", "missing/x.pdf");
 
         Assert.Equal(3, code);
         Assert.Equal("1,2", File.ReadAllText(Path.Combine(box.Work, "in", "two", "a.csv")));
@@ -148,6 +148,9 @@ public class JobTests
 
             File.WriteAllText(Path.Combine(site, "splitfolio.latest"), "1.0.0");
             Assert.Contains("The app is yet updated at version >=: 1.0.0", box.Run("en_US.UTF-8", proxy, "-h").Out);
+
+            File.WriteAllText(Path.Combine(site, "splitfolio.latest"), "soon");
+            Assert.Contains("converted in 1 files", box.Run("en_US.UTF-8", proxy, "two.pdf").Out);
 
             File.Delete(Path.Combine(site, "splitfolio.latest"));
             var (code, output, error) = box.Run("en_US.UTF-8", proxy, "two.pdf");
