@@ -56,7 +56,6 @@ namespace MY
         /// </summary>
         public static void ShowHelp()
         {
-            String appname = Assembly.GetExecutingAssembly().GetName().Name ?? MyInit.cAppName;
             Console.WriteLine(STRINGS.ConsoleHelp);
             Console.WriteLine(STRINGS.OptionsSilent + MyOptions.GetAutoSilentState());
             Console.WriteLine(STRINGS.OptionsCreateDir + MyOptions.GetCreateDirState());

@@ -111,11 +111,9 @@ namespace MY
 
         public static bool InitEmbeddedFiles()
         {
-            bool OutputUpdated = false;
-
             // The non-short-circuit | runs all four copies even if an earlier one returns false.
             // The result is true if any of the calls returned true.
-            return     OutputUpdated | CopyResourceStreamToFileIfNeeded(readmehtm_FILE, readmehtm_RES)
+            return CopyResourceStreamToFileIfNeeded(readmehtm_FILE, readmehtm_RES)
                                      | CopyResourceStreamToFileIfNeeded(leggimihtm_FILE, leggimihtm_RES)
                                      | CopyResourceStreamToFileIfNeeded(license_FILE, license_RES)
                                      | CopyResourceStreamToFileIfNeeded(licenza_FILE, licenza_RES);
