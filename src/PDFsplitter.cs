@@ -94,7 +94,6 @@ namespace MY
 
                     using FileStream fileStream = new FileStream(outputFilePath, FileMode.Create);
                     fileStream.Write(attach.Data, 0, attach.Data.Length);
-                    fileStream.Dispose();
 
                     // Becomes true after the first write, but a later exception resets it to false
                     // in the catch.
