@@ -28,16 +28,16 @@ namespace MY
             {
                 // Lower-casing makes matching case-insensitive, so -H and --HELP are also
                 // accepted.
-                String info = arg.ToLower();
+                String lowerArg = arg.ToLower();
               
-                if (info.Equals("--help") || info.Equals("-h"))
+                if (lowerArg.Equals("--help") || lowerArg.Equals("-h"))
                 {   
                     MyConsole.ShowHelp();
                     // Writes an empty line and exits with code 0, so help never runs together with
                     // file processing.
                     MyConsole.ExitAppWithMsg("");
                 }
-                else if (info.Equals("--log"))
+                else if (lowerArg.Equals("--log"))
                 {
                     // uno alla volta non si aprono piu programmi
                     // cerco il log
@@ -50,7 +50,7 @@ namespace MY
                         MyConsole.ExitAppWithErrorMsg(STRINGS.FileNotExists + MyLog.theLogFileName);
                     }
                 }
-                else if (info.Equals("--license") || info.Equals("-l"))
+                else if (lowerArg.Equals("--license") || lowerArg.Equals("-l"))
                 {
                     // uno alla volta non si aprono piu programmi
                     String fileToCheck = CultureInfo.InstalledUICulture.TwoLetterISOLanguageName == "it" ? MyInit.licenza_FILE : MyInit.license_FILE;
@@ -66,7 +66,7 @@ namespace MY
                         MyConsole.ExitAppWithErrorMsg(STRINGS.FileNotExists + fileToCheck);
                     }
                 }
-                else if (info.Equals("--readme") || info.Equals("-r"))
+                else if (lowerArg.Equals("--readme") || lowerArg.Equals("-r"))
                 {
                     // uno alla volta non si aprono piu programmi
                     String fileToCheck = CultureInfo.InstalledUICulture.TwoLetterISOLanguageName == "it" ? MyInit.leggimihtm_FILE : MyInit.readmehtm_FILE;
@@ -79,7 +79,7 @@ namespace MY
                         MyConsole.ExitAppWithErrorMsg(STRINGS.FileNotExists + fileToCheck);
                     }
                 }
-                else if (info.StartsWith("--openopt") || info.Equals("-oo"))
+                else if (lowerArg.StartsWith("--openopt") || lowerArg.Equals("-oo"))
                 {
                     // uno alla volta non si aprono piu programmi
                     // cerco il file delle opzioni sul disco
@@ -95,7 +95,7 @@ namespace MY
                         MyConsole.ExitAppWithErrorMsg(STRINGS.FileNotExists + MyOptions.theConfigFileName);
                     }
                 }
-                else if (info.Equals("--silent") || info.Equals("-s"))
+                else if (lowerArg.Equals("--silent") || lowerArg.Equals("-s"))
                 {
                     // Setting bSilent first means the confirmation line below goes only to the
                     // log. The value written to the settings file makes the choice stick for later
@@ -106,14 +106,14 @@ namespace MY
                     // bSilent.
                     MyConsole.WriteLine("Auto silent => " + MyOptions.GetAutoSilentState());
                 }
-                else if (info.Equals("--verbose") || info.Equals("-v"))
+                else if (lowerArg.Equals("--verbose") || lowerArg.Equals("-v"))
                 {
                     MyOptions.bSilent = false;
                     MyOptions.AddOrUpdateAppSettings("Silent", "0");
                     MyConsole.WriteLine("Auto silent => " + MyOptions.GetAutoSilentState());
                 }
 
-                else if (info.Equals("--createdir") || info.Equals("-cd"))
+                else if (lowerArg.Equals("--createdir") || lowerArg.Equals("-cd"))
                 {
                     // Main reads bCreateDir when it builds each PDFsplitter, so the change applies
                     // to the files on this same command line as well as to later runs.
@@ -122,7 +122,7 @@ namespace MY
                     MyConsole.WriteLine(STRINGS.OptionsCreateDir + MyOptions.GetCreateDirState());
 
                 }
-                else if (info.Equals("--nodir") || info.Equals("-nd"))
+                else if (lowerArg.Equals("--nodir") || lowerArg.Equals("-nd"))
                 {
                     // With directory creation off, attachments are written beside the PDF itself.
                     MyOptions.bCreateDir = false;

@@ -75,10 +75,10 @@ namespace MY
                 {
 
                     i++;
-                    String deb = "[pdf " + string.Format("{0:0000}", i) + "/" + string.Format("{0:0000}", attachnum) + "]";
+                    String attachProgress = "[pdf " + string.Format("{0:0000}", i) + "/" + string.Format("{0:0000}", attachnum) + "]";
 
-                    MyLog.Logger.Info(" - " + STRINGS.Extracting + " " + deb);
-                    theInfoBar.UpdateSecondField(deb);
+                    MyLog.Logger.Info(" - " + STRINGS.Extracting + " " + attachProgress);
+                    theInfoBar.UpdateSecondField(attachProgress);
 
                     // Scales the attachment index to the 0–20 bar with integer division:
                     // attachment 3 of 8 gives 3*20/8 = 7 stars.
