@@ -16,7 +16,7 @@ public class JobTests
         box.MakePdf("in/plain.pdf");
         File.WriteAllText(Path.Combine(box.Work, "in", "bad.pdf"), "not a pdf");
 
-        var (code, output, error) = box.Run("en_US.UTF-8", null, "in/*.pdf", "missing/x.pdf");
+        var (code, output, error) = box.Run("in/*.pdf", "missing/x.pdf");
 
         Assert.Equal(3, code);
         Assert.Equal("1,2", File.ReadAllText(Path.Combine(box.Work, "in", "two", "a.csv")));
@@ -118,12 +118,12 @@ public class JobTests
     {
         var box = new Sandbox();
 
-        var (code, _, error) = box.Run("it_IT.UTF-8", null);
+        var (code, _, error) = box.RunWith("it_IT.UTF-8", null);
         Assert.Equal(255, code);
         Assert.Contains("! Errore Nessun argomento o file da esaminare", error);
-        Assert.Contains("*** Sintassi:", box.Run("it_IT.UTF-8", null, "-h").Out);
+        Assert.Contains("*** Sintassi:", box.RunWith("it_IT.UTF-8", null, "-h").Out);
 
-        Assert.Equal(0, box.Run("it_IT.UTF-8", null, "-r").Code);
+        Assert.Equal(0, box.RunWith("it_IT.UTF-8", null, "-r").Code);
         Assert.Equal(Path.Combine(box.AppDir, "LEGGIMI.html"), box.OpenedFile());
     }
 
@@ -144,16 +144,16 @@ public class JobTests
             string proxy = "http://127.0.0.1:" + port;
 
             File.WriteAllText(Path.Combine(site, "splitfolio.latest"), "9.9.0");
-            Assert.Contains("Found on the site an update to version : 9.9.0", box.Run("en_US.UTF-8", proxy, "-h").Out);
+            Assert.Contains("Found on the site an update to version : 9.9.0", box.RunWith("en_US.UTF-8", proxy, "-h").Out);
 
             File.WriteAllText(Path.Combine(site, "splitfolio.latest"), "1.0.0");
-            Assert.Contains("The app is yet updated at version >=: 1.0.0", box.Run("en_US.UTF-8", proxy, "-h").Out);
+            Assert.Contains("The app is yet updated at version >=: 1.0.0", box.RunWith("en_US.UTF-8", proxy, "-h").Out);
 
             File.WriteAllText(Path.Combine(site, "splitfolio.latest"), "soon");
-            Assert.Contains("converted in 1 files", box.Run("en_US.UTF-8", proxy, "two.pdf").Out);
+            Assert.Contains("converted in 1 files", box.RunWith("en_US.UTF-8", proxy, "two.pdf").Out);
 
             File.Delete(Path.Combine(site, "splitfolio.latest"));
-            var (code, output, error) = box.Run("en_US.UTF-8", proxy, "two.pdf");
+            var (code, output, error) = box.RunWith("en_US.UTF-8", proxy, "two.pdf");
             Assert.Contains("! Error updating from site http://apps.vendor.example/splitfolio.latest", error);
             Assert.Equal(1, code);
             Assert.Contains("converted in 1 files", output);

@@ -39,7 +39,7 @@ public class Sandbox
     /// Port 9 of this machine refuses, so the update check fails at once unless a test points
     /// the proxy at the product site's stand-in.
     /// </summary>
-    public (int Code, string Out, string Err) Run(string lang, string proxy, params string[] args)
+    public (int Code, string Out, string Err) RunWith(string lang, string proxy, params string[] args)
     {
         var start = new ProcessStartInfo("dotnet") { WorkingDirectory = Work, RedirectStandardOutput = true, RedirectStandardError = true };
         start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "splitfolio.dll"));
@@ -56,7 +56,7 @@ public class Sandbox
         return (process.ExitCode, output, err.Result);
     }
 
-    public (int Code, string Out, string Err) Run(params string[] args) => Run("en_US.UTF-8", null, args);
+    public (int Code, string Out, string Err) Run(params string[] args) => RunWith("en_US.UTF-8", null, args);
 
     /// <summary>
     /// Makes a PDF with Debian's qpdf, attaching each stored name with the content given beside it.
